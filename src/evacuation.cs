@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class evacuation : MonoBehaviour
+{
+    public bool evac;
+}
