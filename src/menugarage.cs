@@ -163,6 +163,12 @@ public class menugarage : MonoBehaviour
             ColorLvl = 0;
         }
 
+        // A bought colour is put back. Before the first repaint the material keeps its own.
+        if (PlayerPrefs.HasKey("ColorR"))
+        {
+            car01mat.color = new Color(PlayerPrefs.GetFloat("ColorR"), PlayerPrefs.GetFloat("ColorG"), PlayerPrefs.GetFloat("ColorB"));
+        }
+
         garage = true;
         buttongarage = false;
 
@@ -1143,7 +1149,8 @@ public class menugarage : MonoBehaviour
         action_buy_upgrade = true;
 
         // A repaint costs 1 crystal every time and has no cap. Only the shared material colour
-        // changes. No colour or level key is saved, so ColorLvl keeps whatever Start loaded.
+        // changes. The colour is saved with the crystals, and Start puts it back; no level key is
+        // saved, so ColorLvl keeps whatever Start loaded.
         if (money.crystal1 >= 1 && nocoins == false && coins_buy == false)
         {
 
@@ -1161,6 +1168,9 @@ public class menugarage : MonoBehaviour
             money.crystal1 -= 1;
 
 
+            PlayerPrefs.SetFloat("ColorR", car01mat.color.r);
+            PlayerPrefs.SetFloat("ColorG", car01mat.color.g);
+            PlayerPrefs.SetFloat("ColorB", car01mat.color.b);
             PlayerPrefs.SetFloat("crystal_save", money.crystal1);
 
 
